@@ -187,6 +187,7 @@ public class CarMain1 : MonoBehaviour {
 		btnRight.enabled = false; 
 
 		customConfiguration();
+		m_CarTelemetry = GetComponent(typeof(CarTelemetry)) as CarTelemetry;
 		m_currentCar = 1;
 		SelectCar(Cars[m_currentCar]);
         //Select Appropriate Car and Set topspeed accordingly
