@@ -266,7 +266,7 @@ public class GameTests
 
 		Level(3, 200);
 		Type("click control1", "wait 111", "click reward");
-		Assert.Equal(100, Dollars);
+		Assert.Equal(300, Dollars);
 		Type("click menu");
 		Assert.Equal(0, Application.loadedLevel);
 	}
@@ -322,6 +322,12 @@ public class GameTests
 		Type("speed 5", "key Return");
 		Assert.Equal(Vector3.zero, Car.rigidbody.velocity);
 		Assert.Equal(1.6f, Car.transform.position.y);
+		Car.transform.localEulerAngles = new Vector3(0, 90, 350);
+		Type("wait 3.1");
+		Assert.Equal(350, Car.transform.localEulerAngles.z);
+		Car.transform.localEulerAngles = new Vector3(10, 90, 180);
+		Type("wait 3.1");
+		Assert.Equal((new Vector3(0, 90, 0), 3.2f), (Car.transform.localEulerAngles, Car.transform.position.y));
 		Type("key LeftShift+R");
 		Assert.True(Car.rigidbody.velocity.y > 0);
 		Assert.Equal(1, Application.loadedLevel);

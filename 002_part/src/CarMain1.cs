@@ -401,7 +401,7 @@ public class CarMain1 : MonoBehaviour {
 			SwitchCar(1);
 		
 		//Reposition Car implementation
-		if ( m_Car.transform.rotation.z > 60 )
+		if ( m_Car.transform.localEulerAngles.z > 60 && m_Car.transform.localEulerAngles.z < 300 )
 			ReposCar = true;
 			
 		if ( ReposCar == true )
@@ -729,7 +729,7 @@ public class CarMain1 : MonoBehaviour {
 		else if(time_counter <= 0 && Application.loadedLevel == 3 )
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -766,7 +766,7 @@ public class CarMain1 : MonoBehaviour {
 		else if(time_counter <= 0 && Application.loadedLevel == 4 )
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -804,7 +804,7 @@ public class CarMain1 : MonoBehaviour {
 		else if((time_counter <= 0 && Application.loadedLevel == 5)||PoliceArrestBool)
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -840,7 +840,7 @@ public class CarMain1 : MonoBehaviour {
 		else if((time_counter <= 0 && Application.loadedLevel == 6)||PoliceArrestBool)
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -877,7 +877,7 @@ public class CarMain1 : MonoBehaviour {
 		else if((time_counter <= 0 && Application.loadedLevel == 7)||PoliceArrestBool)
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -914,7 +914,7 @@ public class CarMain1 : MonoBehaviour {
 		else if((time_counter <= 0 && Application.loadedLevel == 8)||PoliceArrestBool)
 		{
 			if(HZIncentivizedAd.isAvailable() && GUI.Button(new Rect (Screen.width * 0.10f, Screen.height* 0.02f, Screen.width* 0.225f, Screen.height*0.08f),"",MenuSkin.customStyles[37])){
-			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") -100);
+			PlayerPrefs.SetInt("Dollars", PlayerPrefs.GetInt("Dollars") +100);
 			HZIncentivizedAd.show();
 			}
 			CompleteBool = true;
@@ -1180,8 +1180,8 @@ public class CarMain1 : MonoBehaviour {
 		handbrakeValue = 0;
 		braked = false;
 		
-		// Later touches overwrite earlier ones. A touch on neither pedal clears braked, so the
-		// result depends on the order of the touches.
+		// Later touches overwrite earlier ones on the pedals. A touch on neither pedal leaves
+		// braked as the pedals have it.
 		for (int i=0; i<Input.touchCount; i++) 
 		{  
 			Touch touch = Input.GetTouch(i);  
@@ -1214,7 +1214,7 @@ public class CarMain1 : MonoBehaviour {
 				reverseValue = 0;
 				braked = false;
 			}else
-			braked = false;
+			braked = reverseValue == 1;
 		}
 	}
 }
