@@ -269,7 +269,7 @@ public class Audiancepick2 : MonoBehaviour
 
 		if (Successbool == true)
 		{
-			GUI.DrawTexture (new Rect (0, 0, Screen.width*1, Screen.height*1),SuccessfulTexture);
+			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height),SuccessfulTexture);
 		}
 	}
 

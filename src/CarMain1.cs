@@ -208,8 +208,6 @@ public class CarMain1 : MonoBehaviour {
 	/// previous frame's touch loop left behind.
 	/// </summary>
 	virtual public void  Update (){
-		bool keyDown = true;
-
 		// Time.deltaTime is zero while Time.timeScale is 0, so the countdown stops on the control,
 		// pause, failed and cleared screens.
 		time_counter -= Time.deltaTime;
@@ -346,7 +344,7 @@ public class CarMain1 : MonoBehaviour {
 		}
 		
 		//Laying Brake Code
-		if (Lbrake == keyDown )
+		if (Lbrake == true)
 		{
 		LbrakeTexture.enabled = true;
 		}
@@ -415,14 +413,12 @@ public class CarMain1 : MonoBehaviour {
             // 1.6 units so it does not land inside the ground.
             m_Car.rigidbody.velocity = Vector3.zero;
             m_Car.rigidbody.angularVelocity = Vector3.zero;
-            float x = 0; 
 			Vector3 euler2 = m_Car.transform.localEulerAngles;
-			euler2.x = x;
+			euler2.x = 0;
 			m_Car.transform.localEulerAngles = euler2;
 
-			float z = 0;
 			Vector3 euler3 = m_Car.transform.localEulerAngles;
-			euler3.z = z;
+			euler3.z = 0;
 			m_Car.transform.localEulerAngles = euler3;
 
 			m_Car.transform.position = m_Car.transform.position+new Vector3(0,1.6f,0);
