@@ -519,9 +519,9 @@ public class CarMain1 : MonoBehaviour {
 		float traveldirectionLR = Vector3.Dot(Car.rigidbody.velocity, Car.transform.right);
 		float angularSpeed = Car.rigidbody.angularVelocity.magnitude;
 
-		// absSpeed is the square of the speed. Comparing it with GEARSPEEDMIN (0.2) means a
+		// sqrSpeed is the square of the speed. Comparing it with GEARSPEEDMIN (0.2) means a
 		// forward speed below about 0.447. The sideways speed is squared the same way.
-		float absSpeed = speed*speed;
+		float sqrSpeed = speed*speed;
 		traveldirectionLR *= traveldirectionLR;
 
 		//GetInput
@@ -532,7 +532,7 @@ public class CarMain1 : MonoBehaviour {
 		// In this mode the gear can only change once the car has almost stopped, and only after
 		// the brake has been let go.
 		if ( reverseRequiresStop ){
-			if ( absSpeed < GEARSPEEDMIN && ( forwardValue == 0 && reverseValue == 0 ) ){
+			if ( sqrSpeed < GEARSPEEDMIN && ( forwardValue == 0 && reverseValue == 0 ) ){
 				m_bBrakeRelease = true;
 				Car.gearInput = 0;
 			}
@@ -543,7 +543,7 @@ public class CarMain1 : MonoBehaviour {
 			// If the car still rolls straight with little spin, the gear follows the way it is
 			// rolling. This stops the gear from facing against the motion.
 			if ( m_bBrakeRelease ){
-				if ( absSpeed < GEARSPEEDMIN ){
+				if ( sqrSpeed < GEARSPEEDMIN ){
 					if ( reverseValue > 0 )
 						Car.gearInput = -1;
 					if ( forwardValue > 0 )
